@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.Networking;
+
+public partial class PowerSpawnerNetwork : NetworkBehaviour
+{
+    /// <summary>
+    /// Runs only on the server. It places one power-up per tagged spawn point, or none if no point
+    /// is tagged.
+    /// </summary>
+    public override void OnStartServer() {
+        powerSpawnPoints = GameObject.FindGameObjectsWithTag ("PowerSpawnPoint");
+        for (int i = 0; i < powerSpawnPoints.Length; i++) {
+            SpawnPowerUp (powerSpawnPoints [i].transform.position);
+        }
+    }
+
+    void SpawnPowerUp (Vector3 position) {
+        GameObject powerUp = (GameObject) Instantiate(powerUpPrefab, position , Quaternion.identity);
+        NetworkServer.Spawn(powerUp);
+    }
+}
