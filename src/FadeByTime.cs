@@ -8,6 +8,7 @@ public partial class FadeByTime : MonoBehaviour
 	/// </summary>
 	private float fadeTime;
 	private float t;
+	private Color alphaColor, clearColor;
 	// Use this for initialization
 	void Start () {
 		alphaColor =this.GetComponent<SpriteRenderer>().color;

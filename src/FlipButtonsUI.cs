@@ -3,6 +3,7 @@ using UnityEngine.UI;
 
 public partial class FlipButtonsUI : MonoBehaviour
 {
+    public GameObject bulletButton, control, mineButton;
 
     /// <summary>
     /// Toggles the saved stick side between 0 and 1 and then repositions the controls to match, so

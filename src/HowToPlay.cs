@@ -3,6 +3,8 @@ using UnityEngine.UI;
 
 public partial class HowToPlay: MonoBehaviour { 
 
+    public GameObject howToPlayPanel;
+
     /// <summary>
     /// Hides the help panel.
     /// </summary>

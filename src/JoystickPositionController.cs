@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class JoystickPositionController : MonoBehaviour
 {
+    public GameObject bulletButton, mineButton, missileButton, rocketsButton, speedBoostButton;
+
     void Start()
     {
         // A stored value of 1 puts the fire buttons on the right; any other value, including an

@@ -21,6 +21,7 @@ public partial class LoadSceneOnClick : MonoBehaviour
     /// 4 grants 50 stars. HandleShowResult reads it when the video ends.
     /// </summary>
     public int unlock,ad;
+    public GameObject aboutPanel, adBack, adPanel, blackp, blackPlaneShop, bluep, bluePlaneShop, check1, check2, check3, controlsPanel, creditsPanel, enemyp, errorPanel, exitPanel, greenp, greenPlaneShop, iapPanel, mainPanel, missionsPanel, musicOffBtn, muteBtn, okAd, playBtn, rateUsPanel, redp, redPlaneShop, skip1, skip2, skip3, unlockButton, unlockButtonBig, up10, up11, up12, up5, up7, up8, up9, upgradePanel, upgradePanelImage;
 
     void Start()
     {

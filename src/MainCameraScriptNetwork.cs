@@ -2,6 +2,9 @@ using UnityEngine;
 
 public partial class MainCameraScriptNetwork : MonoBehaviour {
 
+    private GameObject player;
+    private Vector3 offset;
+
     
      
 

@@ -6,6 +6,10 @@ public partial class MineControllerNetwork : NetworkBehaviour {
     [SyncVar]
     public string powerName;
 
+    public string NetworkpowerName { get { return powerName; } set { powerName = value; } }
+
+    public GameObject BigExplosion;
+
     /// <summary>
     /// Names the object from the synced value so clients can find it by name.
     /// </summary>

@@ -4,6 +4,8 @@ using UnityEngine.UI;
 
 public partial class NameController : MonoBehaviour {
 
+    public GameObject namePlaceholder, showText, text;
+
     // Use this for initialization
     void Start () {
 

@@ -13,6 +13,8 @@ public partial class PlayerController_Network : MonoBehaviour {
     public float rotSpeed;
     Vector2 direction = new Vector2(1, 0);
     bool controlBool = false;
+    private GameObject control, InnerCircle, InnerStatic;
+    private Quaternion q = Quaternion.identity;
     // Use this for initialization
     void Start () {
 

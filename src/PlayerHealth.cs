@@ -22,6 +22,10 @@ public partial class PlayerHealth : NetworkBehaviour
 
     public Transform healthBar;
 
+    public GameObject BigExplosion;
+    private GameObject localHealthBar;
+    private GameObject[] respawnPoints;
+
     //this syncs accross the network
     [SyncVar(hook = "OnHealthChange")]
     int health = 100;

@@ -4,6 +4,9 @@ using UnityEngine.Networking;
 public partial class PlayerShoot : NetworkBehaviour
 {
     private bool switchFire;
+    private Vector3 switchValue;
+
+    public GameObject bulletPrefab, minePrefab, missilePrefab, rocketPrefab, sheildPrefab;
 
     void Start()
     {

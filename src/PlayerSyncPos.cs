@@ -10,6 +10,11 @@ public partial class PlayerSyncPos : NetworkBehaviour {
 
 	[SerializeField] Transform myTransform;
 
+	[SyncVar(hook = "SyncPositionValues")]
+	Vector3 syncPos;
+
+	private Vector3 rotDirection;
+
 
 
 	// Use this for initialization

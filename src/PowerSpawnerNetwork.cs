@@ -3,6 +3,9 @@ using UnityEngine.Networking;
 
 public partial class PowerSpawnerNetwork : NetworkBehaviour
 {
+    public GameObject powerUpPrefab;
+    private GameObject[] powerSpawnPoints;
+
     /// <summary>
     /// Runs only on the server. It places one power-up per tagged spawn point, or none if no point
     /// is tagged.

@@ -7,6 +7,10 @@ public partial class RocketControllerNetwork : NetworkBehaviour
     [SyncVar]
     public string powerName;
 
+    public string NetworkpowerName { get { return powerName; } set { powerName = value; } }
+
+    public GameObject BigExplosion;
+
 
     /// <summary>
     /// Runs on every client after spawn, with powerName already received. Velocity (15 along local

@@ -14,6 +14,9 @@ public partial class missileController1 : MonoBehaviour
 
     private float wait;
 
+    public GameObject missileTrailPrefab, SmallExplosion;
+    private GameObject target;
+
     public void Start()
     {
         wait = Time.timeSinceLevelLoad;

@@ -18,6 +18,9 @@ public partial class missilePlayerGuided : MonoBehaviour
     private float angle;
 
     private float wait;
+
+    public GameObject missileTrail1, missileTrail2, missileTrail3, missileTrail4, missileTrail5;
+    private GameObject missileTrailPrefab, target;
     void Start()
     {
         // The stored selection is a float cast to int; values outside 1 to 5 keep the prefab's

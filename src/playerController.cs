@@ -70,6 +70,11 @@ public partial class playerController : MonoBehaviour
 	private byte respawnCount; //check whether you have respawned or not.
 	private bool gameOverBool;
 
+	//Scene references
+	public GameObject adsController, adsPanel, allFireButtons, BigExplosion, bullet, bulletButton, check1, check2, check3, control, enemyPlane1, enemyPlane2, fireButton, healthBarInner, healthBarOuter, InnerCircle, InnerStatic, mainCamera, mine, mineButton, missile, missileGuided, missileGuidedButton, missionText, muteBtn, muteBtn1, objectiveText, panel, pauseButton, pausePanel, respawnPanel, sheild, skip1, skip2, skip3, unmuteBtn, unmuteBtn1;
+	private GameObject clone1, clone2, clone3, sheildFinder;
+	private Quaternion q = Quaternion.identity;
+
 	// Use this for initialization
 	void Start ()
 	{
