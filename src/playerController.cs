@@ -363,8 +363,8 @@ public partial class playerController : MonoBehaviour
 			}				
 
 
-			// The first power-up always restores the bullet button with 100 bullets. Later ones
-			// roll a random weapon or a shield.
+			// A power-up restores the bullet button with 100 bullets once the last bullet has
+			// hidden it. Otherwise it rolls a random weapon or a shield.
 			if (!bulletButton.activeInHierarchy) {
 				bulletButton.SetActive (true);
 				bulletButtonText.text = "Bullets\n x" + 100;
@@ -569,7 +569,7 @@ public partial class playerController : MonoBehaviour
 	public void GunFire ()
 	{
 		noFire = false; //set to false, as you just used gun of some sort. 
-		// At zero bullets the press does nothing, and the button stays visible.
+		// At zero bullets the press does nothing; the last bullet hides the button.
 		if (fireCounter > 0) {
 			fireCounter = fireCounter - 1;
 			//There are all these if conditions because we used multiple types of planes with different spawn position of bullet. This is for shooting helicopters.
@@ -601,6 +601,9 @@ public partial class playerController : MonoBehaviour
 					
 			}
 			bulletButtonText.text = "Bullets" + "\n" + "x" + fireCounter;
+			if (fireCounter == 0) {
+				bulletButton.SetActive (false);
+			}
 		}
 	}
 

@@ -777,6 +777,7 @@ namespace UnityEngine
                     r.stack.Clear();
                     return;
                 }
+                if (r.stack.Count == 0) return;
                 if (!more) { r.stack.Pop(); continue; }
                 object y = r.stack.Peek().Current;
                 if (y is IEnumerator) { r.stack.Push((IEnumerator)y); continue; }
@@ -811,8 +812,8 @@ namespace UnityEngine
             s_Touching.UnionWith(now);
             foreach (var pair in entered)
             {
-                if (Touchable(pair.Key) && Touchable(pair.Value)) Send(pair.Key.gameObject, "OnTriggerEnter", pair.Value);
-                if (Touchable(pair.Key) && Touchable(pair.Value)) Send(pair.Value.gameObject, "OnTriggerEnter", pair.Key);
+                if (Touchable(pair.Key)) Send(pair.Key.gameObject, "OnTriggerEnter", pair.Value);
+                if (Touchable(pair.Value)) Send(pair.Value.gameObject, "OnTriggerEnter", pair.Key);
             }
         }
 
