@@ -182,6 +182,10 @@ public class SinglePlayerTests : SceneTest
         Get("star2").transform.position = p + new Vector3(20, 1, 0);
         Do("wait 0.02");
         Assert.Contains(Clones("pointer"), g => g.activeSelf && g.transform.position == new Vector3(1874, 648, 0) && g.transform.eulerAngles.z == 0);
+        Get("star3").transform.position = p + new Vector3(0, 31, 0);
+        Do("wait 0.02");
+        Assert.Null(Get("star3"));
+        Assert.Equal(2, Clones("star").Length);
         Do("call Player AddScoreStar", "call Player AddScoreStar");
         Assert.Equal(1, PlayerPrefs.GetInt("Obj1"));
         Assert.True(P.check1.activeSelf && Shown("objectiveText"));
