@@ -79,9 +79,16 @@ public static class Host
 
     static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+    /// <summary>A position written x,y or x,y,z.</summary>
+    static Vector3 Vector(string s)
+    {
+        float[] f = s.Split(',').Select(Number).ToArray();
+        return new Vector3(f[0], f[1], f.Length > 2 ? f[2] : 0);
+    }
+
     /// <summary>
     /// A scene-wired button, input field or event trigger, or a remote client's command: a public
-    /// or [Command] method of a component on the object.
+    /// or [Command] method of a component on the object. A Vector3 argument is written x,y or x,y,z.
     /// </summary>
     static void Call(GameObject target, string method, string[] args)
     {
@@ -97,7 +104,8 @@ public static class Host
             {
                 string a = p.Length < args.Length && i == p.Length - 1 ? string.Join(" ", args.Skip(i)) : args[i];
                 Type t = p[i].ParameterType;
-                values[i] = t == typeof(GameObject) ? GameObject.Find(a) : t == typeof(string) ? a : Convert.ChangeType(a, t, CultureInfo.InvariantCulture);
+                values[i] = t == typeof(GameObject) ? GameObject.Find(a) : t == typeof(string) ? a : t == typeof(Vector3) ? Vector(a)
+                    : Convert.ChangeType(a, t, CultureInfo.InvariantCulture);
             }
             Engine.Invoke(c, m, values);
             return;

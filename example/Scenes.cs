@@ -17,6 +17,10 @@ public static partial class Scenes
         {
             Menu();
         }
+        else if (index == 2)
+        {
+            Multiplayer();
+        }
     }
 
     static GameObject Obj(string name, GameObject parent, params Type[] components)

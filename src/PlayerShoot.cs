@@ -90,6 +90,6 @@ public partial class PlayerShoot : NetworkBehaviour
         block.transform.localPosition = localPos;
         block.transform.localRotation = localRot;
         block.transform.name = "Bullet" + transform.name;
-        transform.tag = "sheild";
+        block.transform.tag = "sheild";
     }
 }
