@@ -130,14 +130,15 @@ public class MultiplayerTests : SceneTest
     [Fact]
     public void FireButtonsSpawnTheLocalPlayersWeapons()
     {
-        Match("click bulletButton", "click bulletButton", "click mineButton", "click rocketButton", "click sheildButton", "click missileButton");
+        Match("click bulletButton", "click bulletButton", "click bulletButton", "click mineButton", "click rocketButton", "click sheildButton", "click missileButton");
         GameObject[] fired = Engine.Live().Where(g => g.name == "BulletPlayer0").ToArray();
-        Assert.Equal(new[] { "bullet", "bullet", "mine", "rocket", "sheild", "missile4" }, fired.Select(g => g.GetComponent<SpriteRenderer>().sprite.name));
+        Assert.Equal(new[] { "bullet", "bullet", "bullet", "mine", "rocket", "sheild", "missile4" }, fired.Select(g => g.GetComponent<SpriteRenderer>().sprite.name));
         Assert.Equal(-0.4f, fired[0].transform.position.y, 2);
         Assert.Equal(0.4f, fired[1].transform.position.y, 2);
-        Assert.True(fired[0].GetComponent<Rigidbody>().velocity.x > 0 && fired[3].GetComponent<Rigidbody>().velocity.x > 0);
-        Assert.Same(Get("Player0").transform, fired[4].transform.parent);
-        Assert.Equal("sheild", fired[4].tag);
+        Assert.Equal(-0.4f, fired[2].transform.position.y, 2);
+        Assert.True(fired[0].GetComponent<Rigidbody>().velocity.x > 0 && fired[4].GetComponent<Rigidbody>().velocity.x > 0);
+        Assert.Same(Get("Player0").transform, fired[5].transform.parent);
+        Assert.Equal("sheild", fired[5].tag);
         Assert.Equal("Player", Get("Player0").tag);
         Assert.Contains("sound: rocket (volume 1)", Output);
         Do("wait 0.3");
