@@ -38,10 +38,11 @@ public static partial class Scenes
         WeaponsControllerNetwork weapons = fire.GetComponent<WeaponsControllerNetwork>();
         JoystickPositionController layout = fire.GetComponent<JoystickPositionController>();
         layout.bulletButton = weapons.bulletButton = FireButton(fire, "bulletButton", 150);
-        layout.mineButton = weapons.mineButton = FireButton(fire, "mineButton", 350);
-        layout.missileButton = weapons.missileButton = FireButton(fire, "missileButton", 350);
-        layout.rocketsButton = weapons.rocketButton = FireButton(fire, "rocketButton", 350);
-        weapons.sheildButton = FireButton(fire, "sheildButton", 550);
+        layout.mineButton = weapons.mineButton = FireButton(fire, "mineButton", 150);
+        layout.missileButton = weapons.missileButton = FireButton(fire, "missileButton", 150);
+        layout.rocketsButton = weapons.rocketButton = FireButton(fire, "rocketButton", 150);
+        // The shield button takes the speed boost's place in the layout, above the bullet button.
+        layout.speedBoostButton = weapons.sheildButton = FireButton(fire, "sheildButton", 350);
         GameObject stick = Picture(canvas, "Controller_Outer");
         Picture(stick, "Inner_Circle");
         Picture(stick, "Inner_Static");

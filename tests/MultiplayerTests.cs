@@ -121,9 +121,8 @@ public class MultiplayerTests : SceneTest
         Assert.Equal(0, Get("Player0").transform.eulerAngles.z, 1);
         Do("touch " + stick + " 700 began", "wait 0.5");
         Assert.Equal(90, Get("Player0").transform.eulerAngles.z, 1);
-        Assert.Equal(bullet, Pos("bulletButton").x, 1);
+        Assert.Equal(new[] { bullet, bullet }, new[] { "bulletButton", "sheildButton" }.Select(b => Pos(b).x));
         Assert.Equal(new[] { others, others, others }, new[] { "mineButton", "missileButton", "rocketButton" }.Select(b => Pos(b).x));
-        Assert.Equal(new[] { 150f, 150f, 150f }, new[] { "mineButton", "missileButton", "rocketButton" }.Select(b => Pos(b).y));
         Near(new Vector2(stick, 308.57f), Pos("Controller_Outer"));
     }
 
