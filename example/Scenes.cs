@@ -21,6 +21,10 @@ public static partial class Scenes
         {
             SinglePlayer();
         }
+        else if (index == 2)
+        {
+            Multiplayer();
+        }
     }
 
     static GameObject Obj(string name, GameObject parent, params Type[] components)
@@ -49,6 +53,14 @@ public static partial class Scenes
     {
         GameObject g = Ui(name, parent, typeof(Image));
         g.GetComponent<Image>().sprite = new Sprite(sprite ?? name);
+        return g;
+    }
+
+    /// <summary>An object shown by a sprite named after it.</summary>
+    static GameObject Body(string name, params Type[] components)
+    {
+        GameObject g = Obj(name, null, components.Concat(new[] { typeof(SpriteRenderer) }).ToArray());
+        g.GetComponent<SpriteRenderer>().sprite = new Sprite(name);
         return g;
     }
 

@@ -37,7 +37,7 @@ public static partial class Scenes
         player.adsController = Obj("AdsController", null, typeof(AdsController));
 
         // Prefabs: the player's weapons and the effects.
-        player.BigExplosion = Engine.Prefab(Effect("BigExplosion", typeof(FadeByTime)));
+        player.BigExplosion = Engine.Prefab(Body("BigExplosion", typeof(FadeByTime)));
         player.bullet = Engine.Prefab(Thing("bullet", "bullet", 0, 0, typeof(Rigidbody)));
         player.bullet.transform.localScale = new Vector3(0.3f, 0.3f, 1);
         player.missile = Engine.Prefab(Rocket("rocket", 12));
@@ -48,7 +48,7 @@ public static partial class Scenes
         guided.maxForward = 12;
         guided.mRotspeed = 180;
         guided.blinkSpeed = 5;
-        GameObject[] trails = Enumerable.Range(1, 5).Select(i => Engine.Prefab(Effect("missileTrail" + i, typeof(FadeByTime)))).ToArray();
+        GameObject[] trails = Enumerable.Range(1, 5).Select(i => Engine.Prefab(Body("missileTrail" + i, typeof(FadeByTime)))).ToArray();
         guided.missileTrail1 = trails[0];
         guided.missileTrail2 = trails[1];
         guided.missileTrail3 = trails[2];
@@ -73,7 +73,7 @@ public static partial class Scenes
         enemyMissile.mRotspeed = 60;
         enemyMissile.blinkSpeed = 5;
         enemyMissile.missileTrailPrefab = trails[0];
-        enemyMissile.SmallExplosion = Engine.Prefab(Effect("SmallExplosion", typeof(SetFalseByTime)));
+        enemyMissile.SmallExplosion = Engine.Prefab(Body("SmallExplosion", typeof(SetFalseByTime)));
         GameObject enemyRocket = Rocket("enemyRocket", 5, typeof(rocketPointer));
         enemyRocket.transform.position = new Vector3(20, -3, -5);
         enemyRocket.transform.rotation = Quaternion.AngleAxis(180, Vector3.forward);
@@ -147,17 +147,9 @@ public static partial class Scenes
     /// <summary>A sprite in the world at z -5 with a BoxCollider and a tag.</summary>
     static GameObject Thing(string name, string tag, float x, float y, params Type[] components)
     {
-        GameObject g = Effect(name, components.Concat(new[] { typeof(BoxCollider) }).ToArray());
+        GameObject g = Body(name, components.Concat(new[] { typeof(BoxCollider) }).ToArray());
         g.tag = tag;
         g.transform.position = new Vector3(x, y, -5);
-        return g;
-    }
-
-    /// <summary>A sprite with placeholder art named after it.</summary>
-    static GameObject Effect(string name, params Type[] components)
-    {
-        GameObject g = Obj(name, null, new[] { typeof(SpriteRenderer) }.Concat(components).ToArray());
-        g.GetComponent<SpriteRenderer>().sprite = new Sprite(name);
         return g;
     }
 

@@ -845,9 +845,16 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Destroys what is due, and what its OnDestroy destroys in turn.</summary>
         static void DestroyDue()
         {
-            var due = destroys.Where(d => d.Value <= time + 1e-9).Select(d => d.Key).ToList();
+            List<Object> due;
+            while ((due = destroys.Where(d => d.Value <= time + 1e-9).Select(d => d.Key).ToList()).Count > 0)
+                DestroyNow(due);
+        }
+
+        static void DestroyNow(List<Object> due)
+        {
             destroys.RemoveAll(d => due.Contains(d.Key));
             var gone = new List<GameObject>();
             foreach (Object o in due)
