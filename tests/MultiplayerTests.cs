@@ -143,7 +143,7 @@ public class MultiplayerTests : SceneTest
         Do("wait 0.3");
         Assert.Equal(1, Count("missileTrail4(Clone)"));
         Do("wait 10");
-        Assert.False(Engine.Live().Any(g => g.GetComponent<BulletControllerNetwork>() != null || g.GetComponent<RocketControllerNetwork>() != null));
+        Assert.DoesNotContain(Engine.Live(), g => g.GetComponent<BulletControllerNetwork>() != null || g.GetComponent<RocketControllerNetwork>() != null);
         Assert.Contains(Engine.Live(), g => g.name == "BigExplosion(Clone)" && g.transform.position.x > 100);
     }
 
