@@ -36,9 +36,9 @@ public static class Host
             switch (w[0])
             {
                 case "click":
-                    Button button = Named(w[1]) == null ? null : Named(w[1]).GetComponent<Button>();
-                    if (button != null) button.onClick.Invoke();
-                    else if (Named(w[1]) != null) Engine.Print("no button on " + w[1]);
+                    GameObject pressed = Named(w[1]);
+                    if (pressed != null && pressed.GetComponent<Button>() != null) pressed.GetComponent<Button>().onClick.Invoke();
+                    else if (pressed != null) Engine.Print("no button on " + w[1]);
                     break;
                 case "call":
                     Call(Named(w[1]), w[2], w.Skip(3).ToArray());
@@ -119,7 +119,7 @@ public static class Host
         return p.Length == words || (p.Length > 0 && p.Length < words && p[p.Length - 1].ParameterType == typeof(string));
     }
 
-    /// <summary>The screen: each active object that shows something, indented by depth.</summary>
+    /// <summary>The screen: each active object that shows something, indented by depth, with its position (and scale, a bar's length).</summary>
     public static void Show()
     {
         foreach (GameObject g in Engine.Live().Where(g => g.transform.parent == null)) Show(g, 0);
@@ -134,7 +134,8 @@ public static class Host
         string shown = text != null && text.enabled ? ": " + text.text.Replace("\n", " / ")
             : image != null && image.enabled ? " [" + (image.sprite == null ? "blank" : image.sprite.name) + "]"
             : sprite != null && sprite.enabled ? " [" + (sprite.sprite == null ? "blank" : sprite.sprite.name) + "]" : null;
-        if (shown != null) Engine.Print(new string(' ', 2 * depth) + g.name + shown + " at " + (Vector2)g.transform.position);
+        Vector3 scale = g.transform.localScale;
+        if (shown != null) Engine.Print(new string(' ', 2 * depth) + g.name + shown + " at " + (Vector2)g.transform.position + (scale == Vector3.one ? "" : " scale " + (Vector2)scale));
         for (int i = 0; i < g.transform.childCount; i++) Show(g.transform.GetChild(i).gameObject, depth + 1);
     }
 }
