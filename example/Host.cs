@@ -86,6 +86,9 @@ public static class Host
         return new Vector3(f[0], f[1], f.Length > 2 ? f[2] : 0);
     }
 
+    /// <summary>What only a paid purchase runs (IAPManager.ProcessPurchase and the unlock it calls): no verb may.</summary>
+    static readonly string[] s_PaidOnly = { "ProcessPurchase", "IapUnlock" };
+
     /// <summary>
     /// A scene-wired button, input field or event trigger, or a remote client's command: a public
     /// or [Command] method of a component on the object. A Vector3 argument is written x,y or x,y,z.
@@ -93,6 +96,11 @@ public static class Host
     static void Call(GameObject target, string method, string[] args)
     {
         if (target == null) return;
+        if (s_PaidOnly.Contains(method))
+        {
+            Engine.Print("refused: " + method + " runs only when the store confirms a payment");
+            return;
+        }
         foreach (Component c in target.GetComponents<Component>())
         {
             MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)

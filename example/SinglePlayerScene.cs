@@ -7,7 +7,7 @@ public static partial class Scenes
 {
     /// <summary>
     /// Scene 1, a single-player mission. The plane flies at z -5 under the camera at z -10. The
-    /// enemies that fire missiles are not among the scripts, so an enemy missile, a rocket and a
+    /// enemies that fire missiles are not among the scripts, so two enemy missiles, a rocket and a
     /// mine are already in play, away from the player.
     /// </summary>
     static void SinglePlayer()
@@ -73,7 +73,8 @@ public static partial class Scenes
         enemyMissile.mRotspeed = 60;
         enemyMissile.blinkSpeed = 5;
         enemyMissile.missileTrailPrefab = trails[0];
-        enemyMissile.SmallExplosion = Engine.Prefab(Body("SmallExplosion", typeof(SetFalseByTime)));
+        enemyMissile.SmallExplosion = Engine.Prefab(Body("SmallExplosion"));
+        GameObject.Instantiate(enemyMissile.gameObject, new Vector3(-40, 12, -5), Quaternion.identity).name = "enemyMissile2";
         GameObject enemyRocket = Rocket("enemyRocket", 5, typeof(rocketPointer));
         enemyRocket.transform.position = new Vector3(20, -3, -5);
         enemyRocket.transform.rotation = Quaternion.AngleAxis(180, Vector3.forward);

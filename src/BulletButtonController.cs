@@ -23,6 +23,12 @@ public class BulletButtonController : MonoBehaviour
         }
     }
 
+    /// <summary>A hold ends when the button is hidden, as its release can no longer reach it.</summary>
+    void OnDisable()
+    {
+        canFire = false;
+    }
+
     public void SetCanFireTrue()
     {
         canFire = true;

@@ -343,6 +343,9 @@ public partial class playerController : MonoBehaviour
 		} else if (other.tag == "powerUp") { 
 
 			GetComponent<AudioSource> ().PlayOneShot (starCollect, 1f);
+			other.GetComponent<BoxCollider> ().enabled = false;
+			other.GetComponent<SpriteRenderer> ().enabled = false;
+			other.GetComponent<PowerUpController> ().Respawn ();
 			// powerUpCounter is never reset within a run. The == 3 and == 5 checks can therefore
 			// match only once each.
 			powerUpCounter++; //counter of powerUp increases by one.

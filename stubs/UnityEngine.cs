@@ -59,6 +59,8 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            if (!value && activeInHierarchy)
+                foreach (Transform t in GetComponentsInChildren<Transform>()) Engine.Send(t.gameObject, "OnDisable");
             m_Active = value;
             if (!value) Engine.Stopped();
         }

@@ -187,6 +187,8 @@ public class MenuTests : SceneTest
         Do("click buyBlue", "click buyRed", "click buyBlack");
         Assert.Contains("purchase plane_blue: not paid", Output);
         Assert.Contains("OnPurchaseFailed: FAIL. Product: 'plane_black', PurchaseFailureReason: PaymentDeclined", Output);
+        Do("call Menu IapUnlock 1");
+        Assert.Equal(0, PlayerPrefs.GetInt("iapBlue"));
         Assert.Equal(0, PlayerPrefs.GetFloat("checkBlue") + PlayerPrefs.GetFloat("checkEnemy") + PlayerPrefs.GetFloat("checkBlack"));
     }
 

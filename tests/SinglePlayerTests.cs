@@ -130,13 +130,17 @@ public class SinglePlayerTests : SceneTest
     {
         Start(0);
         P.fireCounter = 1;
-        Do("call Player GunFire", "call Player GunFire");
+        Do("call bulletButton SetCanFireTrue", "call Player GunFire");
         Assert.False(Shown("bulletButton"));
         Assert.Single(Clones("bullet"));
         Hit(Get("powerUp1"));
         Assert.True(Shown("bulletButton"));
         Assert.Equal(100, P.fireCounter);
         Assert.Equal("Bullets\n x100", TextOf("bulletButtonText"));
+        Do("wait 0.5");
+        Assert.Equal(100, P.fireCounter);
+        Do("call bulletButton SetCanFireTrue");
+        Assert.Equal(99, P.fireCounter);
     }
 
     [Theory]
@@ -196,8 +200,16 @@ public class SinglePlayerTests : SceneTest
     {
         Start(1);
         P.powerUpCounter = 2;
-        Hit(Get("powerUp1"));
+        GameObject powerUp = Get("powerUp1");
+        Hit(powerUp);
         Assert.Equal(1, PlayerPrefs.GetInt("Obj2"));
+        Assert.False(powerUp.GetComponent<BoxCollider>().enabled || powerUp.GetComponent<SpriteRenderer>().enabled);
+        Hit(powerUp);
+        Assert.Equal(3, P.powerUpCounter);
+        Do("wait 19.9");
+        Assert.False(powerUp.GetComponent<BoxCollider>().enabled);
+        Do("wait 0.2");
+        Assert.True(powerUp.GetComponent<BoxCollider>().enabled && powerUp.GetComponent<SpriteRenderer>().enabled);
         Assert.Contains("sound: starCollect (volume 1)", Output);
         Assert.True(Shown("mineButton") || Shown("fireButton") || GameObject.FindGameObjectWithTag("sheild") != null);
         Assert.True(Shown("bulletButton") && Shown("missileGuidedButton") != (Shown("mineButton") || Shown("fireButton")));
@@ -349,6 +361,7 @@ public class SinglePlayerTests : SceneTest
     {
         Start(mission);
         Get("enemyMissile").SetActive(false);
+        Get("enemyMissile2").SetActive(false);
         Do("wait " + (seconds - 2));
         Assert.Equal(0, PlayerPrefs.GetInt(goal));
         if (spoiler == "hit") Hit(Object.Instantiate(P.bullet));
@@ -389,10 +402,9 @@ public class SinglePlayerTests : SceneTest
     public void SurvivingTwoMissilesIsMissionEightsFirstGoal()
     {
         Start(7, 4);
-        GameObject missile = Get("enemyMissile");
-        Hit(missile);
+        Hit(Get("enemyMissile"));
         Assert.Equal(0, PlayerPrefs.GetInt("Obj1"));
-        Hit(Object.Instantiate(missile));
+        Hit(Get("enemyMissile2"));
         Assert.Equal(1, PlayerPrefs.GetInt("Obj1"));
         Assert.Equal(1.5f, Health, 3);
     }
@@ -413,7 +425,10 @@ public class SinglePlayerTests : SceneTest
         Do("wait 0.02");
         Assert.Equal(1, PlayerPrefs.GetInt("Obj3"));
         Assert.False(missile.activeSelf);
-        Assert.Equal(0.3f, Clones("SmallExplosion")[0].transform.localScale.x);
+        GameObject small = Clones("SmallExplosion")[0];
+        Assert.True(small.activeSelf && small.transform.localScale.x == 0.3f);
+        Do("wait 2");
+        Assert.False(small);
     }
 
     [Fact]
@@ -460,10 +475,9 @@ public class SinglePlayerTests : SceneTest
     }
 
     [Fact]
-    public void EffectsFadeHideAndComeBack()
+    public void MissileTrailsFadeThenGo()
     {
         Start(0);
-        GameObject smallPrefab = Get("enemyMissile").GetComponent<missileController1>().SmallExplosion;
         SpriteRenderer trail = Object.Instantiate(P.missileGuided.GetComponent<missilePlayerGuided>().missileTrail1).GetComponent<SpriteRenderer>();
         Do("wait 1");
         Assert.InRange(trail.color.a, 0.8f, 0.95f);
@@ -471,20 +485,6 @@ public class SinglePlayerTests : SceneTest
         Assert.True(trail);
         Do("wait 1");
         Assert.False(trail);
-        GameObject small = Object.Instantiate(smallPrefab);
-        Do("wait 0.02");
-        Assert.False(small.activeSelf);
-        small.SetActive(true);
-        Do("call SmallExplosion(Clone) setfalse", "wait 0.9");
-        Assert.True(small.activeSelf);
-        Do("wait 0.2");
-        Assert.False(small.activeSelf);
-        Get<BoxCollider>("powerUp2").enabled = false;
-        Get<SpriteRenderer>("powerUp2").enabled = false;
-        Do("call powerUp2 Respawn", "wait 19.9");
-        Assert.False(Get<BoxCollider>("powerUp2").enabled);
-        Do("wait 0.2");
-        Assert.True(Get<BoxCollider>("powerUp2").enabled && Get<SpriteRenderer>("powerUp2").enabled);
     }
 
     [Fact]
