@@ -21,13 +21,14 @@ public class LocalPlayerReference : MonoBehaviour {
    
 
     /// <summary>
-    /// Shows the departure notice for three seconds; a second call restarts the text but the first
-    /// coroutine still hides it on its own timer.
+    /// Shows the departure notice for three seconds; a second call restarts the text and its
+    /// timer.
     /// </summary>
     public void PlayerLeft(string pname)
     {
         playerLeftText.gameObject.SetActive(true);
         playerLeftText.text = pname + " left the game!";
+        StopAllCoroutines();
         StartCoroutine(DisablePlayerLeftText());
         
     }

@@ -7,7 +7,7 @@ public partial class PlayerController_Network : MonoBehaviour {
     /// <summary>
     /// Default stick position matches the right-side layout in FlipButtons: 4/5 across, 2/7 up.
     /// </summary>
-    Vector2 controlPos = new Vector2((4*Screen.width) / 5f,(2* Screen.height) / 7f);
+    Vector2 controlPos; // set in Start: the engine allows no Screen call in a field initializer
     public float speed;
     float angle1;
     public float rotSpeed;

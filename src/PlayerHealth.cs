@@ -191,11 +191,11 @@ public partial class PlayerHealth : NetworkBehaviour
 	void OnHealthChange(int hlth)
 	{
 		health = hlth;
-		healthBar.transform.localScale = new Vector3(2 * health / 100f, healthBar.transform.localScale.y, healthBar.transform.localScale.z);
+		healthBar.transform.localScale = new Vector3(2 * Mathf.Max(0, health) / 100f, healthBar.transform.localScale.y, healthBar.transform.localScale.z);
 
 		if (isLocalPlayer)
 		{
-			localHealthBar.GetComponent<RectTransform>().localScale = new Vector3(3 * health / 100f, localHealthBar.transform.localScale.y, localHealthBar.transform.localScale.z);
+			localHealthBar.GetComponent<RectTransform>().localScale = new Vector3(3 * Mathf.Max(0, health) / 100f, localHealthBar.transform.localScale.y, localHealthBar.transform.localScale.z);
 		}
 
 	}

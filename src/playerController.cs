@@ -18,7 +18,7 @@ public partial class playerController : MonoBehaviour
 	public Transform flameEffect2;
 
 	private Vector2 direction = new Vector2 (1, 0);
-	private Vector2 controlPos = new Vector2 (4 * Screen.width / 5f, 2 * Screen.height / 7f);
+	private Vector2 controlPos; //set in Start: the engine allows no Screen call in a field initializer
 	private float angle1;
 	private float pSpeed;
 
@@ -446,8 +446,8 @@ public partial class playerController : MonoBehaviour
 				}
 			} else if (other.tag == "bullet") {
 				noHit = false;
-				// Health is checked before this bullet's damage. A bullet that takes health to 0
-				// or below kills only on the next hit.
+				// A bullet kills when health is already at 0 or below, or when its damage takes
+				// health there.
 				if (healthBarInner.transform.localScale.x <= 0) {
 					PlayerDeath ();
 				} else {
@@ -459,6 +459,9 @@ public partial class playerController : MonoBehaviour
 						healthBarInner.transform.localScale = new Vector3 (healthBarInner.transform.localScale.x - 0.15f, healthBarInner.transform.localScale.y, healthBarInner.transform.localScale.z);
 					} else {
 						healthBarInner.transform.localScale = new Vector3 (healthBarInner.transform.localScale.x - 0.1f, healthBarInner.transform.localScale.y, healthBarInner.transform.localScale.z);
+					}
+					if (healthBarInner.transform.localScale.x <= 0) {
+						PlayerDeath ();
 					}
 				}
 			} else if (other.tag == "missile1" || other.tag == "temp") {

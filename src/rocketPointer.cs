@@ -51,42 +51,50 @@ public partial class rocketPointer : MonoBehaviour
 
         else if (transformScreenPos.y > playerScreenPos.y - height && transformScreenPos.y < playerScreenPos.y + height && transformScreenPos.x > playerScreenPos.x + width)
         {
+            pointer.SetActive(true);
             pointer.transform.position = new Vector3(playerScreenPos.x + width, transformScreenPos.y, 0);
 
         }
         else if (transformScreenPos.y > playerScreenPos.y - height && transformScreenPos.y < playerScreenPos.y + height && transformScreenPos.x < playerScreenPos.x - width)
         {
+            pointer.SetActive(true);
             pointer.transform.position = new Vector3(playerScreenPos.x - width, transformScreenPos.y, 0);
 
         }
 
         else if (transformScreenPos.x > playerScreenPos.x - width && transformScreenPos.x < playerScreenPos.x + width && transformScreenPos.y > playerScreenPos.y + height)
         {
+            pointer.SetActive(true);
             pointer.transform.position = new Vector3(transformScreenPos.x, playerScreenPos.y + height, 0);
 
         }
         else if (transformScreenPos.x > playerScreenPos.x - width && transformScreenPos.x < playerScreenPos.x + width && transformScreenPos.y < playerScreenPos.y - height)
         {
+            pointer.SetActive(true);
             pointer.transform.position = new Vector3(transformScreenPos.x, playerScreenPos.y - height, 0);
 
         }
 
         else if (transformScreenPos.x > playerScreenPos.x + width && transformScreenPos.y > playerScreenPos.y + height)
         {
+            pointer.SetActive(true);
             pointer.transform.position = new Vector3(playerScreenPos.x + width, playerScreenPos.y + height, 0);
         }
         else if (transformScreenPos.x > playerScreenPos.x + width && transformScreenPos.y < playerScreenPos.y - height)
         {
+            pointer.SetActive(true);
             pointer.transform.position = new Vector3(playerScreenPos.x + width, playerScreenPos.y - height, 0);
         }
 
         else if (transformScreenPos.x < playerScreenPos.x - width && transformScreenPos.y < playerScreenPos.y - height)
         {
+            pointer.SetActive(true);
             pointer.transform.position = new Vector3(playerScreenPos.x - width, playerScreenPos.y - height, 0);
         }
 
         else if (transformScreenPos.x < playerScreenPos.x - width && transformScreenPos.y > playerScreenPos.y + height)
         {
+            pointer.SetActive(true);
             pointer.transform.position = new Vector3(playerScreenPos.x - width, playerScreenPos.y + height, 0);
         }
 

@@ -23,7 +23,7 @@ public partial class starPointer : MonoBehaviour
     private void LateUpdate()
     {
 
-        if (Math.Abs(Math.Abs(player.transform.position.x) - Math.Abs(transform.position.x)) > 30 || Math.Abs(Math.Abs(player.transform.position.y) - Math.Abs(transform.position.y)) > 30)
+        if (Math.Abs(player.transform.position.x - transform.position.x) > 30 || Math.Abs(player.transform.position.y - transform.position.y) > 30)
         {
             Destroy(pointer);
             Instantiate(starPrefab, new Vector3(player.transform.position.x + UnityEngine.Random.Range(-20, 20), player.transform.position.y + UnityEngine.Random.Range(-20, 20), -5), Quaternion.identity);

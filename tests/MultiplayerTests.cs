@@ -256,6 +256,9 @@ public class MultiplayerTests : SceneTest
         Assert.Equal(46, Pos("planePointer(Clone)").x, 1);
         Assert.Equal(135, Get("powerPointer(Clone)").transform.eulerAngles.z, 1);
         Near(new Vector2(46, 1054), Pos("powerPointer(Clone)"));
+        GameObject.FindGameObjectsWithTag("powerUp")[0].GetComponent<BoxCollider>().enabled = false;
+        Do("wait 0.1");
+        Assert.Equal(225, Get("powerPointer(Clone)").transform.eulerAngles.z, 1);
     }
 
     [Theory]

@@ -456,6 +456,9 @@ public class SinglePlayerTests : SceneTest
         Assert.Contains("sound: rocketSound (volume 1)", Output);
         Assert.False(pointer.activeSelf);
         Assert.Equal(new Vector3(-5, 0, 0), Get<Rigidbody>("enemyRocket").velocity);
+        Do("wait 5");
+        Assert.True(pointer.activeSelf);
+        Assert.Equal(91.43f, pointer.transform.position.x, 1);
     }
 
     [Fact]
