@@ -6,8 +6,6 @@ public class BulletControllerNetwork : NetworkBehaviour
     [SyncVar]
     public string powerName;
 
-    public string NetworkpowerName { get { return powerName; } set { powerName = value; } }
-
     public float speed = 30;
 
     /// <summary>

@@ -6,8 +6,6 @@ public partial class MineControllerNetwork : NetworkBehaviour {
     [SyncVar]
     public string powerName;
 
-    public string NetworkpowerName { get { return powerName; } set { powerName = value; } }
-
     public GameObject BigExplosion;
 
     /// <summary>

@@ -21,13 +21,13 @@ public class NetworkLobbyHook : Prototype.NetworkLobby.LobbyHook
         PlayerNetworkManager gamePlayerScript = gamePlayer.GetComponent<PlayerNetworkManager>();
 
 
-        gamePlayerScript.NetworkmLength = lobby.matchLength;
+        gamePlayerScript.mLength = lobby.matchLength;
 
 
 
-        gamePlayerScript.Networkpname = lobby.playerName;
-        gamePlayerScript.NetworkplayerColor = lobby.playerColor;
-        gamePlayerScript.NetworkpNumber = lobby.planeNumber;
+        gamePlayerScript.pname = lobby.playerName;
+        gamePlayerScript.playerColor = lobby.playerColor;
+        gamePlayerScript.pNumber = lobby.planeNumber;
 
 
 

@@ -29,7 +29,7 @@ public partial class PlayerShoot : NetworkBehaviour
         // The bullet spawns 2 units ahead along transform.right, plus the alternating offset.
         var bullet = (GameObject)Instantiate(bulletPrefab, transform.position + 2 * transform.right + switchValue, transform.rotation);
         // The name is set before Spawn so the value goes out to clients with the spawn itself.
-        bullet.GetComponent<BulletControllerNetwork>().NetworkpowerName = "Bullet" + transform.name;
+        bullet.GetComponent<BulletControllerNetwork>().powerName = "Bullet" + transform.name;
         NetworkServer.Spawn(bullet);
 
         // Lifetimes differ per weapon: bullet 5 s, mine 20 s, missile 20 s, rocket 10 s.
@@ -41,7 +41,7 @@ public partial class PlayerShoot : NetworkBehaviour
     {
         // Mines are dropped 1.5 units behind the player instead of ahead.
         var mine = (GameObject)Instantiate(minePrefab, transform.position - 1.5f * transform.right, transform.rotation);
-        mine.GetComponent<MineControllerNetwork>().NetworkpowerName = "Bullet" + transform.name;
+        mine.GetComponent<MineControllerNetwork>().powerName = "Bullet" + transform.name;
         NetworkServer.Spawn(mine);
 
         Destroy(mine, 20.0f);
@@ -52,7 +52,7 @@ public partial class PlayerShoot : NetworkBehaviour
     {
         var missile = (GameObject)Instantiate(missilePrefab, transform.position + 1.2f * transform.right,
             transform.rotation);
-        missile.GetComponent<MissileContollerNetwork>().NetworkpowerName = "Bullet" + transform.name;
+        missile.GetComponent<MissileContollerNetwork>().powerName = "Bullet" + transform.name;
         NetworkServer.Spawn(missile);
 
         Destroy(missile, 20.0f);
@@ -63,7 +63,7 @@ public partial class PlayerShoot : NetworkBehaviour
     {
         var rocket = (GameObject)Instantiate(rocketPrefab, transform.position + 1.2f * transform.right,
             transform.rotation);
-        rocket.GetComponent<RocketControllerNetwork>().NetworkpowerName = "Bullet" + transform.name;
+        rocket.GetComponent<RocketControllerNetwork>().powerName = "Bullet" + transform.name;
         NetworkServer.Spawn(rocket);
 
         Destroy(rocket, 10.0f);

@@ -7,8 +7,6 @@ public partial class RocketControllerNetwork : NetworkBehaviour
     [SyncVar]
     public string powerName;
 
-    public string NetworkpowerName { get { return powerName; } set { powerName = value; } }
-
     public GameObject BigExplosion;
 
 
