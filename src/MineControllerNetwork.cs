@@ -42,7 +42,7 @@ public partial class MineControllerNetwork : NetworkBehaviour {
     }
     void Explosion()
     {
-        GameObject exploison = (GameObject)Instantiate(BigExplosion, transform.position, Quaternion.identity);
+        GameObject exploison = Instantiate(BigExplosion, transform.position, Quaternion.identity);
         Destroy(exploison, 3);
     }
     /// <summary>

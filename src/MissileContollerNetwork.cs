@@ -150,7 +150,7 @@ public partial class MissileContollerNetwork : NetworkBehaviour {
 
     void Explosion()
     {
-        GameObject exploison = (GameObject)Instantiate(BigExplosion, transform.position, Quaternion.identity);
+        GameObject exploison = Instantiate(BigExplosion, transform.position, Quaternion.identity);
         Destroy(exploison, 3);
     }
 

@@ -26,7 +26,7 @@ public partial class MissileIndicatorNetwork : NetworkBehaviour
         if (transform.name.Substring(6, 7)!=player.transform.name)
         {
 
-            pointer = (GameObject)Instantiate(missilePointer);
+            pointer = Instantiate(missilePointer);
 
             pointer.transform.SetParent(GameObject.Find("Canvas").transform, false);
 

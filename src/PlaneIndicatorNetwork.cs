@@ -28,7 +28,7 @@ public partial class PlaneIndicatorNetwork : MonoBehaviour
         height = (10 * Screen.height) / 21;
 
 
-        pointer = (GameObject)Instantiate(pointerPrefab);
+        pointer = Instantiate(pointerPrefab);
         pointer.transform.SetParent(GameObject.Find("Canvas").transform, false);
 
     }

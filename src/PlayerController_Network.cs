@@ -95,8 +95,7 @@ public partial class PlayerController_Network : MonoBehaviour {
         // forward at constant speed.
         transform.rotation = Quaternion.RotateTowards(transform.rotation, q, Time.deltaTime * rotSpeed);
         float newDir = transform.localEulerAngles.z;
-        // The factor converts degrees to radians (pi over 180).
-        GetComponent<Rigidbody>().velocity = new Vector2(Mathf.Cos(newDir * 0.0174532924f), Mathf.Sin(newDir * 0.0174532924f))*speed;
+        GetComponent<Rigidbody>().velocity = new Vector2(Mathf.Cos(newDir * Mathf.Deg2Rad), Mathf.Sin(newDir * Mathf.Deg2Rad))*speed;
 
     }
 

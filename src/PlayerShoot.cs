@@ -27,7 +27,7 @@ public partial class PlayerShoot : NetworkBehaviour
         }
 
         // The bullet spawns 2 units ahead along transform.right, plus the alternating offset.
-        var bullet = (GameObject)Instantiate(bulletPrefab, transform.position + 2 * transform.right + switchValue, transform.rotation);
+        var bullet = Instantiate(bulletPrefab, transform.position + 2 * transform.right + switchValue, transform.rotation);
         // The name is set before Spawn so the value goes out to clients with the spawn itself.
         bullet.GetComponent<BulletControllerNetwork>().powerName = "Bullet" + transform.name;
         NetworkServer.Spawn(bullet);
@@ -40,7 +40,7 @@ public partial class PlayerShoot : NetworkBehaviour
     public void CmdFireMine()
     {
         // Mines are dropped 1.5 units behind the player instead of ahead.
-        var mine = (GameObject)Instantiate(minePrefab, transform.position - 1.5f * transform.right, transform.rotation);
+        var mine = Instantiate(minePrefab, transform.position - 1.5f * transform.right, transform.rotation);
         mine.GetComponent<MineControllerNetwork>().powerName = "Bullet" + transform.name;
         NetworkServer.Spawn(mine);
 
@@ -50,7 +50,7 @@ public partial class PlayerShoot : NetworkBehaviour
     [Command]
     public void CmdFireMissile()
     {
-        var missile = (GameObject)Instantiate(missilePrefab, transform.position + 1.2f * transform.right,
+        var missile = Instantiate(missilePrefab, transform.position + 1.2f * transform.right,
             transform.rotation);
         missile.GetComponent<MissileContollerNetwork>().powerName = "Bullet" + transform.name;
         NetworkServer.Spawn(missile);
@@ -61,7 +61,7 @@ public partial class PlayerShoot : NetworkBehaviour
     [Command]
     public void CmdFireRocket()
     {
-        var rocket = (GameObject)Instantiate(rocketPrefab, transform.position + 1.2f * transform.right,
+        var rocket = Instantiate(rocketPrefab, transform.position + 1.2f * transform.right,
             transform.rotation);
         rocket.GetComponent<RocketControllerNetwork>().powerName = "Bullet" + transform.name;
         NetworkServer.Spawn(rocket);
@@ -74,7 +74,7 @@ public partial class PlayerShoot : NetworkBehaviour
     {
         // The shield sits at the player's position with no rotation and is parented on the server;
         // Spawn does not carry the parent, so the Rpc below repeats it on clients.
-        var sheild = (GameObject)Instantiate(sheildPrefab, transform.position, Quaternion.identity);
+        var sheild = Instantiate(sheildPrefab, transform.position, Quaternion.identity);
         sheild.transform.parent = transform;
         NetworkServer.Spawn(sheild);
         // This call must follow Spawn, because the GameObject arguments only resolve on clients

@@ -18,7 +18,7 @@ public partial class PowerSpawnerNetwork : NetworkBehaviour
     }
 
     void SpawnPowerUp (Vector3 position) {
-        GameObject powerUp = (GameObject) Instantiate(powerUpPrefab, position , Quaternion.identity);
+        GameObject powerUp = Instantiate(powerUpPrefab, position , Quaternion.identity);
         NetworkServer.Spawn(powerUp);
     }
 }

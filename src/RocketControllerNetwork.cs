@@ -24,7 +24,7 @@ public partial class RocketControllerNetwork : NetworkBehaviour
     }
     
     void Explosion () {
-        var explosion = (GameObject)Instantiate(BigExplosion, transform.position, Quaternion.identity);
+        var explosion = Instantiate(BigExplosion, transform.position, Quaternion.identity);
 
         Destroy(explosion, 3.0f);
     }

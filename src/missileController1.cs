@@ -129,7 +129,7 @@ public partial class missileController1 : MonoBehaviour
 
     void Explosion()
     {
-        GameObject dup = (GameObject)Instantiate(SmallExplosion, transform.position, Quaternion.identity);
+        GameObject dup = Instantiate(SmallExplosion, transform.position, Quaternion.identity);
         // The explosion is shrunk to 30% and removed after two seconds.
         dup.transform.localScale = new Vector3(0.3f, 0.3f, 1f);
         Destroy(dup, 2);

@@ -212,7 +212,7 @@ public partial class playerController : MonoBehaviour
 	{  
 		// Time.timeSinceLevelLoad keeps counting while the game is paused, because it is not
 		// scaled by timeScale. The shown value is whole seconds, truncated.
-		timeText.text = string.Empty + (int)Time.timeSinceLevelLoad; // Time text
+		timeText.text = "" + (int)Time.timeSinceLevelLoad; // Time text
 
 		//This if condition below creates an enemy plane at a specific time, called spawnEnemyPlane.
 		if (Time.timeSinceLevelLoad > 50f && spawnEnemyPlane) {
@@ -656,8 +656,8 @@ public partial class playerController : MonoBehaviour
 
 	public void UpdateScore ()
 	{
-		scoreTextStar.text = scoreStar + string.Empty;
-		scoreTextPlane.text = scorePlane + string.Empty;
+		scoreTextStar.text = scoreStar + "";
+		scoreTextPlane.text = scorePlane + "";
 	}
 
 	public void Highscore ()
@@ -767,7 +767,7 @@ public partial class playerController : MonoBehaviour
 		}
 		Highscore ();
 		highScore.text = "HighScore " + PlayerPrefs.GetFloat ("Highscore"); //sets the highScore to some float playerPref from last plays. 
-		yourScore.text = string.Empty + (scoreStar + scorePlane + scoreTime); //sets yourscore to the various sum of score.
+		yourScore.text = "" + (scoreStar + scorePlane + scoreTime); //sets yourscore to the various sum of score.
 		panel.SetActive (true);
 		timeText.enabled = false;
 		// Deactivating the player stops its Update and coroutines. The game-over panel is left as
