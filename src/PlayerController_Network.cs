@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public partial class PlayerController_Network : MonoBehaviour {
 
     /// <summary>
-    /// Default stick position matches the right-side layout in FlipButtons: 4/5 across, 2/7 up.
+    /// The stick's centre, set in Start to the layout in FlipButtons: 4/5 or 1/5 across, 2/7 up.
     /// </summary>
     Vector2 controlPos; // set in Start: the engine allows no Screen call in a field initializer
     public float speed;

@@ -20,8 +20,8 @@ public partial class PowerupIndicatorNetwork : MonoBehaviour
 
     // Start is called before the first frame update
     void Start () {
-        //Centro: the screen centre stands in for the player's screen position; the engine allows
-        // no Screen call in a constructor.
+        // The screen centre stands in for the player's screen position; the engine allows no Screen
+        // call in a constructor.
         playerScreenPos = new Vector3 (Screen.width / 2, Screen.height / 2, 0);
         StartCoroutine (Delay ());
     }
